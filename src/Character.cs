@@ -395,9 +395,8 @@ public class Character {
 		switch(orderIndex)
 		{
 			case 1:
-				// The upper bound is left out, so num runs from 1 to Count-1 and the last entry
-				// never comes up; with 8 shoes, only shoe1 to shoe7 can be chosen.
-				int num=UnityEngine.Random.Range(1,shoeList.Count);
+				// The upper bound is left out, so num runs from 1 to Count and every entry can come up.
+				int num=UnityEngine.Random.Range(1,shoeList.Count+1);
 				itemSprite.SetSprite(shoeList[num-1]);
 				item.name = shoeList[num-1];
 				// These lists are rebuilt on every call, so removing the entry does not stop the
@@ -406,14 +405,14 @@ public class Character {
 				itemSprite.transform.localScale = new Vector3(0.9f,0.9f,0.0f);
 				break;
 			case 2:
-				int num1= UnityEngine.Random.Range(1,capList.Count);
+				int num1= UnityEngine.Random.Range(1,capList.Count+1);
 				itemSprite.SetSprite(capList[num1-1]);
 				item.name = capList[num1-1];
 				capList.Remove(capList[num1-1]);
 				itemSprite.transform.localScale = new Vector3(0.9f,0.9f,0.0f);
 				break;
 			case 3:
-				int num3 = UnityEngine.Random.Range(1,uniformList.Count);
+				int num3 = UnityEngine.Random.Range(1,uniformList.Count+1);
 				itemSprite.SetSprite(uniformList[num3-1]);
 				item.name = uniformList[num3-1];
 				uniformList.Remove(uniformList[num3-1]);
@@ -421,14 +420,14 @@ public class Character {
 				itemSprite.transform.localScale = new Vector3(0.6f,0.6f,0.0f);
 				break;
 			case 4:
-				int num4= UnityEngine.Random.Range(1,beltList.Count);
+				int num4= UnityEngine.Random.Range(1,beltList.Count+1);
 				itemSprite.SetSprite(beltList[num4-1]);
 				item.name = beltList[num4-1];
 				beltList.Remove(beltList[num4-1]);
 				itemSprite.transform.localScale = new Vector3(0.9f,0.9f,0.0f);
 				break;
 			case 5:
-				int num5= UnityEngine.Random.Range(1,tieList.Count);
+				int num5= UnityEngine.Random.Range(1,tieList.Count+1);
 				itemSprite.SetSprite(tieList[num5-1]);
 				item.name = tieList[num5-1];
 				tieList.Remove(tieList[num5-1]);

@@ -11,6 +11,8 @@ public class FinalScene : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Debug.Log ("in finaaaaaaal scene");
+		finalBtns = GameObject.Find ("Btn_setting").transform.FindChild ("finalBtns").gameObject;
+		StartCoroutine (ShowRateUsDialog ());
 	}
 
 
@@ -31,10 +33,6 @@ public class FinalScene : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	}
-	/// <summary>
-	/// finalBtns is never assigned in the shown code, so this toggle needs it set before the first
-	/// press.
-	/// </summary>
 	void SettingButtonUp () {
 		GameObject.Find ("DIALOGUE BOX POP").GetComponent <AudioSource>().Play();
 		if (!isSettingMenu) {

@@ -80,6 +80,16 @@ public class GameManager  {
 
 	
 	public void setCounter(){
+		// A new install has no stock saved: once, every item is filled to the store's full level.
+		if(!PlayerPrefsX.GetBool(AppConstants.IS_FIRST_TIME)){
+			foreach(string item in new string[]{AppConstants.Shoe1Counter,AppConstants.Shoe2Counter,AppConstants.Shoe3Counter,AppConstants.Shoe4Counter,
+				AppConstants.Shoe5Counter,AppConstants.Shoe6Counter,AppConstants.Shoe7Counter,AppConstants.Shoe8Counter,AppConstants.Tie1Counter,
+				AppConstants.Tie2Counter,AppConstants.Tie3Counter,AppConstants.Cap1Counter,AppConstants.Cap2Counter,AppConstants.Cap3Counter,
+				AppConstants.Belt1Counter,AppConstants.Belt2Counter,AppConstants.Belt3Counter,AppConstants.Uniform1Counter,AppConstants.Uniform2Counter,
+				AppConstants.Uniform3Counter,AppConstants.Uniform4Counter,AppConstants.Uniform5Counter,AppConstants.Uniform6Counter})
+				PlayerPrefs.SetInt(item, 10);
+			PlayerPrefsX.SetBool(AppConstants.IS_FIRST_TIME, true);
+		}
 		//  finding objects by name....
 		int oldCoin = PlayerPrefs.GetInt("coinsEarned");
 		GameObject.Find("totalAmount").GetComponent<tk2dTextMesh>().text = "" + oldCoin;

@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -9,10 +11,12 @@ using Xunit;
 /// <summary>Starts a scene the way the console player does, from a new install.</summary>
 static class Play
 {
-	public static void Scene(string name, int seed = 1)
+	/// <param name="saved">sets the prefs that an earlier run left</param>
+	public static void Scene(string name, int seed = 1, Action saved = null)
 	{
 		typeof(GameManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Engine.Reset(seed);
+		saved?.Invoke();
 		Engine.LoadScene(name);
 		Engine.Step();
 	}
@@ -22,4 +26,24 @@ static class Play
 	public static string Sprite(string name) { return Find(name).GetComponent<tk2dSprite>().CurrentSprite.name; }
 	public static bool Shown(string name) { return Find(name).GetComponent<Renderer>().enabled; }
 	public static bool Printed(string line) { return Engine.Log.Contains(line); }
+	public static bool Pulsing(string name) { return Find(name).GetComponent<iTween>() != null; }
+
+	/// <summary>Customers standing at their spot, still waiting to be served.</summary>
+	public static List<Character> Waiting()
+	{
+		return GameManager.Instance.characterArr.Where(c => c.isCheckMiss && c.newCharacter.tag == "play"
+			&& (c.newCharacter.transform.position - Find("pos" + c.xPos).transform.position).magnitude < 0.01f).ToList();
+	}
+	public static Character WaitForCustomer()
+	{
+		for (int i = 0; i < 600 && Waiting().Count == 0; i++) Engine.Step();
+		return Waiting().First();
+	}
+	public static Transform OrderItem(Character c) { return c.newCharacter.transform.GetChild(2).FindChild(c.orderList[0]); }
+
+	/// <summary>Drags the shelf item of the customer's order (or the one named) onto the order.</summary>
+	public static void Serve(Character c, string item = null)
+	{
+		Engine.Drag(Find(item ?? c.orderList[0]), OrderItem(c).position);
+	}
 }
