@@ -74,4 +74,98 @@ public class ShopRoundTests
 		Assert.True(Play.Find("Objects").transform.FindChild(item).GetComponent<Renderer>().enabled);
 		Assert.Empty(Engine.Errors);
 	}
+
+	[Fact]
+	public void TheFifthServePlaysTheRewardAndShowsThePulsingRewardButtonFor5Seconds()
+	{
+		Play.Scene("GameScene");
+		for (int served = 1; served <= 5; served++)
+		{
+			Assert.False(Play.Shown("rewardAnim"));
+			Play.Serve(Play.WaitForCustomer());
+		}
+		Assert.True(Play.Shown("rewardAnim"));
+		Assert.False(Play.Shown("rewardedBtn"));
+		Engine.Wait(1);
+		Assert.True(Play.Shown("rewardedBtn"));
+		Assert.True(Play.Find("rewardedBtn").GetComponent<tk2dButton>().enabled);
+		Assert.True(Play.Pulsing("rewardedBtn"));
+		Engine.Wait(5);
+		Assert.False(Play.Shown("rewardedBtn"));
+		Assert.False(Play.Find("rewardedBtn").transform.GetChild(0).GetComponent<Renderer>().enabled);
+		Assert.False(Play.Pulsing("rewardedBtn"));
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void SellingTheLastUnitTagsTheItemRefillHidesItAndPulsesTheStoreButton()
+	{
+		Play.Scene("GameScene");
+		Character c = Play.WaitForCustomer();
+		string item = c.orderList[0];
+		PlayerPrefs.SetInt(item, 1);
+		Assert.False(Play.Pulsing("storeBtn"));
+		Play.Serve(c);
+		Engine.Wait(2);
+		GameObject shelf = Play.Find("Objects").transform.FindChild(item).gameObject;
+		Assert.Equal(0, PlayerPrefs.GetInt(item));
+		Assert.Equal("refill", shelf.tag);
+		Assert.Equal(item + "B", shelf.GetComponent<tk2dSprite>().CurrentSprite.name);
+		Assert.False(shelf.GetComponent<Renderer>().enabled);
+		Assert.False(shelf.GetComponent<Collider>().enabled);
+		Assert.True(Play.Pulsing("storeBtn"));
+		Assert.Equal("GamePlay", GameObject.FindGameObjectWithTag("gp").name);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void WrongOrPausedDropsAreIgnoredAndTheItemGoesBack()
+	{
+		Play.Scene("GameScene");
+		Character c = Play.WaitForCustomer();
+		string wrong = c.orderList[0] == "shoe1" ? "shoe2" : "shoe1";
+		Vector3 home = Play.Find(wrong).transform.position;
+		Play.Serve(c, wrong);
+		Assert.Equal(10, PlayerPrefs.GetInt(wrong));
+		Assert.Equal(home, Play.Find(wrong).transform.position);
+
+		Play.Tap("pauseBtn");
+		Play.Serve(c);
+		Assert.Equal(10, PlayerPrefs.GetInt(c.orderList[0]));
+		Assert.Equal(0, PlayerPrefs.GetInt("coinsEarned"));
+		Assert.True(c.isCheckMiss);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void EachKindPaysItsReward()
+	{
+		Play.Scene("GameScene");
+		int coins = 0;
+		foreach (var (item, pay) in new[] { ("cap1", 7), ("belt2", 7), ("tie3", 7), ("shoe8", 15), ("uniform6", 15) })
+		{
+			GameManager.Instance.updateCounter(item);
+			coins += pay;
+			Assert.Equal(coins, PlayerPrefs.GetInt("coinsEarned"));
+			Assert.Equal("" + pay, Play.Find("machineText").GetComponent<tk2dTextMesh>().text);
+			Assert.Equal(9, PlayerPrefs.GetInt(item));
+		}
+	}
+
+	[Fact]
+	public void TheShelfAndCoinsShowTheSavedStockAndANewInstallStartsFull()
+	{
+		Play.Scene("GameScene");
+		Assert.All(Play.Find("Objects").transform.children, i => Assert.Equal("full", i.tag));
+		Assert.Equal(10, PlayerPrefs.GetInt(AppConstants.Uniform6Counter));
+		Assert.Equal("0", Play.Find("totalAmount").GetComponent<tk2dTextMesh>().text);
+
+		Play.Scene("GameScene", saved: () => { PlayerPrefsX.SetBool(AppConstants.IS_FIRST_TIME, true); PlayerPrefs.SetInt("coinsEarned", 42); PlayerPrefs.SetInt("cap2", 3); });
+		Assert.Equal("42", Play.Find("totalAmount").GetComponent<tk2dTextMesh>().text);
+		Assert.True(Play.Shown("cap2"));
+		Assert.Equal("cap2", Play.Sprite("cap2"));
+		Assert.False(Play.Shown("cap1"));
+		Assert.Equal("refill", Play.Find("cap1").tag);
+		Assert.Equal("cap1B", Play.Sprite("cap1"));
+	}
 }
