@@ -90,7 +90,7 @@ public class iTween : MonoBehaviour
 	void Update()
 	{
 		elapsed += Engine.DeltaTime;
-		float t = duration <= 0 ? 1 : Math.Min(elapsed / duration, 1);
+		float t = elapsed >= duration - 1e-4f ? 1 : elapsed / duration;
 		Apply(t);
 		if (t < 1) return;
 		if (loop == LoopType.loop) { elapsed = 0; return; }
