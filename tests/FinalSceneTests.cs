@@ -3,7 +3,6 @@ using Xunit;
 
 public class FinalSceneTests
 {
-	static bool Clickable(string name) { return Play.Find(name).GetComponent<tk2dButton>().enabled; }
 
 	[Fact]
 	public void HomeWaitsForTheRatingDialogThenResetsAndLoadsTheMenu()
@@ -29,13 +28,13 @@ public class FinalSceneTests
 		Assert.True(Play.Shown("blackSheet"));
 		Assert.True(Play.Shown("replayDialog"));
 		Assert.True(Play.Shown("noBtn"));
-		Assert.False(Clickable("Btn_Home"));
-		Assert.False(Clickable("Btn_camera"));
+		Assert.False(Play.Clickable("Btn_Home"));
+		Assert.False(Play.Clickable("Btn_camera"));
 		Play.Tap("noBtn");
 		Assert.False(Play.Shown("replayDialog"));
 		Assert.False(Play.Shown("blackSheet"));
-		Assert.True(Clickable("Btn_Home"));
-		Assert.False(Clickable("yesBtn"));
+		Assert.True(Play.Clickable("Btn_Home"));
+		Assert.False(Play.Clickable("yesBtn"));
 		Play.Tap("Btn_replay");
 		Play.Tap("yesBtn");
 		Assert.Equal("GameScene", Engine.sceneName);

@@ -4,7 +4,6 @@ using Xunit;
 
 public class MainMenuTests
 {
-	static bool Clickable(string name) { return Play.Find(name).GetComponent<tk2dButton>().enabled; }
 	static float X(string name) { return Play.Find(name).transform.position.x; }
 	const string GoogleStore = "open https://play.google.com/store/apps/details?id=com.brirorix.backtoschool";
 
@@ -58,7 +57,7 @@ public class MainMenuTests
 		Assert.Equal("exp2", Play.Sprite("lips"));
 		Engine.Wait(1.2);
 		Assert.Equal(0, X("HelpDialog"), 2);
-		var panels = Enumerable.Range(1, 4).Select(i => Play.Find("HelpDialog").transform.FindChild("help" + i).gameObject).ToList();
+		var panels = Play.HelpPanels();
 		for (int shown = 1; shown <= 4; shown++)
 		{
 			Assert.Equal(shown, panels.Count(p => p.activeSelf));
@@ -149,13 +148,13 @@ public class MainMenuTests
 		Assert.True(Play.Shown("blackSheet"));
 		Assert.True(Play.Shown("exitDialog"));
 		Assert.True(Play.Shown("yesBtn"));
-		Assert.False(Clickable("play"));
-		Assert.False(Clickable("morefun"));
+		Assert.False(Play.Clickable("play"));
+		Assert.False(Play.Clickable("morefun"));
 		Play.Tap("noBtn");
 		Assert.False(Play.Shown("exitDialog"));
 		Assert.False(Play.Shown("blackSheet"));
-		Assert.True(Clickable("play"));
-		Assert.False(Clickable("yesBtn"));
+		Assert.True(Play.Clickable("play"));
+		Assert.False(Play.Clickable("yesBtn"));
 		Engine.Key(KeyCode.Escape);
 		Play.Tap("yesBtn");
 		Assert.True(Engine.quit);
@@ -168,7 +167,7 @@ public class MainMenuTests
 		Play.Tap("rate");
 		Engine.Key(KeyCode.Escape);
 		Assert.False(Play.Shown("exitDialog"));
-		Assert.True(Clickable("play"));
+		Assert.True(Play.Clickable("play"));
 	}
 
 	[Fact]

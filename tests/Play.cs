@@ -27,6 +27,8 @@ static class Play
 	public static bool Shown(string name) { return Find(name).GetComponent<Renderer>().enabled; }
 	public static bool Printed(string line) { return Engine.Log.Contains(line); }
 	public static bool Pulsing(string name) { return Find(name).GetComponent<iTween>() != null; }
+	public static bool Clickable(string name) { return Find(name).GetComponent<tk2dButton>().enabled; }
+	public static List<GameObject> HelpPanels() { return Enumerable.Range(1, 4).Select(i => Find("HelpDialog").transform.FindChild("help" + i).gameObject).ToList(); }
 
 	/// <summary>Customers standing at their spot, still waiting to be served.</summary>
 	public static List<Character> Waiting()

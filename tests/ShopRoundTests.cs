@@ -168,4 +168,20 @@ public class ShopRoundTests
 		Assert.Equal("refill", Play.Find("cap1").tag);
 		Assert.Equal("cap1B", Play.Sprite("cap1"));
 	}
+
+	[Fact]
+	public void EveryShelfItemCanBeOrderedAndSideCustomersOrderShoesCapsOrUniforms()
+	{
+		Play.Scene("GameScene");
+		var orders = Enumerable.Range(0, 400).Select(i =>
+		{
+			Character c = new Character();
+			c.setCharacter(1 + i % 9);
+			return new { id = c.idNo, item = c.orderList.Single() };
+		}).ToList();
+		Assert.Equal(Play.Find("Objects").transform.children.Select(t => t.name).OrderBy(n => n), orders.Select(o => o.item).Distinct().OrderBy(n => n));
+		Assert.All(orders.Where(o => o.id <= 5), o => Assert.Matches("^(shoe|cap|uniform)", o.item));
+		Assert.All(orders.Where(o => o.id > 5), o => Assert.Matches("^(belt|tie)", o.item));
+	}
 }
+

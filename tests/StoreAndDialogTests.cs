@@ -114,7 +114,7 @@ public class StoreAndDialogTests
 		Character c = Play.WaitForCustomer();
 		Play.Tap("helpBtn");
 		Assert.True(Hidden(c));
-		var panels = Enumerable.Range(1, 4).Select(i => Play.Find("HelpDialog").transform.FindChild("help" + i).gameObject).ToList();
+		var panels = Play.HelpPanels();
 		Assert.All(panels, p => Assert.False(p.activeSelf));
 		for (int shown = 1; shown <= 4; shown++)
 		{

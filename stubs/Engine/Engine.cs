@@ -30,7 +30,7 @@ namespace UnityEngine
 		public static event Action<string> Printed;
 
 		public static double time { get; private set; }
-		public static int frameCount { get; private set; }
+		static int frameCount;
 		public static string sceneName { get; private set; }
 		internal static int sceneIndex => Array.IndexOf(BuildOrder, sceneName);
 		internal static string pendingScene;
@@ -298,7 +298,11 @@ namespace UnityEngine
 			{
 				Match m = lines[i];
 				GameObject o = made[i];
-				if (m.Groups["parent"].Success) o.transform.parent = Named(m.Groups["parent"].Value).transform;
+				if (m.Groups["parent"].Success)
+				{
+					o.transform.parent = Named(m.Groups["parent"].Value).transform;
+					o.transform.localPosition = Vector3.zero;
+				}
 				if (m.Groups["tag"].Success) o.tag = m.Groups["tag"].Value;
 				if (m.Groups["x"].Success) o.transform.position = new Vector2(float.Parse(m.Groups["x"].Value), float.Parse(m.Groups["y"].Value));
 			}
