@@ -70,15 +70,15 @@ namespace UnityEngine
 		internal static void Destroy(Object obj)
 		{
 			if (obj is GameObject go)
-				doomed.AddRange(go.transform.GetComponentsInTree());
+				doomed.AddRange(go.transform.SelfAndDescendants());
 			else if (obj != null)
 				doomed.Add(obj);
 		}
-		static IEnumerable<Object> GetComponentsInTree(this Transform t)
+		static IEnumerable<Object> SelfAndDescendants(this Transform t)
 		{
 			yield return t.gameObject;
 			foreach (Transform child in t.children)
-				foreach (Object o in child.GetComponentsInTree())
+				foreach (Object o in child.SelfAndDescendants())
 					yield return o;
 		}
 
