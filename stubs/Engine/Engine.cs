@@ -24,7 +24,7 @@ namespace UnityEngine
 
 		internal static readonly List<GameObject> Objects = new List<GameObject>();
 		static readonly List<Routine> routines = new List<Routine>();
-		static readonly List<Object> doomed = new List<Object>();
+		static readonly List<GameObject> doomed = new List<GameObject>();
 		public static readonly List<string> Log = new List<string>();
 		public static readonly List<string> Errors = new List<string>();
 		public static event Action<string> Printed;
@@ -67,18 +67,17 @@ namespace UnityEngine
 
 		internal static void Register(GameObject o) { Objects.Add(o); }
 
+		/// <summary>The game destroys whole objects only; they and their children go at the end of the frame.</summary>
 		internal static void Destroy(Object obj)
 		{
 			if (obj is GameObject go)
 				doomed.AddRange(go.transform.SelfAndDescendants());
-			else if (obj != null)
-				doomed.Add(obj);
 		}
-		static IEnumerable<Object> SelfAndDescendants(this Transform t)
+		static IEnumerable<GameObject> SelfAndDescendants(this Transform t)
 		{
 			yield return t.gameObject;
 			foreach (Transform child in t.children)
-				foreach (Object o in child.SelfAndDescendants())
+				foreach (GameObject o in child.SelfAndDescendants())
 					yield return o;
 		}
 
@@ -91,16 +90,11 @@ namespace UnityEngine
 
 		static void EndOfFrame()
 		{
-			foreach (Object o in doomed.ToList())
+			foreach (GameObject go in doomed.ToList())
 			{
-				o.destroyed = true;
-				if (o is GameObject go)
-				{
-					Objects.Remove(go);
-					go.transform.parent?.children.Remove(go.transform);
-				}
-				else if (o is Component c)
-					c.gameObject.components.Remove(c);
+				go.destroyed = true;
+				Objects.Remove(go);
+				go.transform.parent?.children.Remove(go.transform);
 			}
 			doomed.Clear();
 			if (pendingScene != null)
