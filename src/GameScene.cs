@@ -148,9 +148,7 @@ public class GameScene : MonoBehaviour {
         if ((GameObject.Find("pos1").tag == "unfilled" || GameObject.Find("pos2").tag == "unfilled" || GameObject.Find("pos3").tag == "unfilled")) 
         {
             GameObject.Find("gameplay_character_appear").GetComponent<AudioSource>().Play();
-            // Integer Random.Range excludes the upper bound, so the index drawn runs from 1 to
-            // Count - 1.
-            int rand = Random.Range(1, GameManager.Instance.characterNumbrz.Count);
+            int rand = Random.Range(0, GameManager.Instance.characterNumbrz.Count);
             if (GameManager.Instance.characterNumbrz[rand] <= 5 )
             {
                 // A side-walking id was drawn but both side spots are taken; falls to the retry

@@ -241,9 +241,8 @@ IEnumerator checkRender(){
 		
 		Character ch=new Character();
 		
-		// The lower bound is 1, so index 0 of the pool is never picked. The pool must hold at
-		// least two ids, or Random.Range(1,1) returns 1 and the index is out of range.
-		int rand=Random.Range(1,GameManager.Instance.characterNumbrz.Count);
+		// The pool must not be empty, or Random.Range(0,0) returns 0 and the index is out of range.
+		int rand=Random.Range(0,GameManager.Instance.characterNumbrz.Count);
 		GameObject obj=ch.setCharacter(GameManager.Instance.characterNumbrz[rand]);
 		GameManager.Instance.characterNumbrz.RemoveAt(rand);
 		obj.transform.parent=this.gameObject.transform;

@@ -59,8 +59,7 @@ public class MainMenu : MonoBehaviour
 		
 		ConsoliAds.Instance.ShowAd(0);
 		ConsoliAds.Instance.ShowBanner();
-		// The sprite is set from the saved mute flag, but AudioListener.pause is not restored
-		// here. Only soundBtn changes it.
+		AudioListener.pause = PlayerPrefsX.GetBool("IS_MUTE");
 		if(PlayerPrefsX.GetBool("IS_MUTE"))
 		{
 			GameObject.Find("sound").GetComponent<tk2dSprite>().SetSprite("sound-off");

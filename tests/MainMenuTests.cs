@@ -8,10 +8,11 @@ public class MainMenuTests
 	const string GoogleStore = "open https://play.google.com/store/apps/details?id=com.brirorix.backtoschool";
 
 	[Fact]
-	public void TheButtonsSlideInAndTheSoundSpriteFollowsTheSavedMute()
+	public void TheButtonsSlideInAndTheSoundSpriteAndListenerFollowTheSavedMute()
 	{
 		Play.Scene("MainMenu", saved: () => PlayerPrefsX.SetBool("IS_MUTE", true));
 		Assert.Equal("sound-off", Play.Sprite("sound"));
+		Assert.True(AudioListener.pause);
 		Engine.Wait(2);
 		Assert.Equal(0.4426745f, X("morefun"), 3);
 		Assert.Equal(1.636952f, X("sound"), 3);

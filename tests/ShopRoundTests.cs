@@ -11,6 +11,7 @@ public class ShopRoundTests
 		Engine.Wait(15);
 		var customers = Play.Waiting();
 		Assert.Equal(new[] { 1, 2, 3 }, customers.Select(c => c.xPos).OrderBy(x => x));
+		Assert.Contains(customers, c => c.idNo == 1);   // id 1 is the pool's index 0: it can be drawn
 		foreach (Character c in customers)
 		{
 			Assert.Equal(c.xPos == 3, c.idNo > 5);

@@ -62,7 +62,7 @@ namespace UnityEngine
 			Random.InitState(seed);
 			time = 0; frameCount = 0; pendingScene = null; sceneName = null; quit = false;
 			mouseDown = mouseUp = false; keyDown = KeyCode.None; mouseTarget = null;
-			AudioListener.pause = false; Cursor.visible = true;
+			AudioListener.paused = false; Cursor.visible = true;
 		}
 
 		internal static void Register(GameObject o) { Objects.Add(o); }
@@ -263,6 +263,11 @@ namespace UnityEngine
 			if (t != null) line += " text=\"" + t.text + "\"";
 			tk2dSpriteAnimator a = o.GetComponent<tk2dSpriteAnimator>();
 			if (a != null && a.Playing) line += " clip=" + a.CurrentClip.name;
+			Animator animator = o.GetComponent<Animator>();
+			if (animator != null) line += " animator=" + (animator.enabled ? "on" : "off");
+			ParticleEmitter emitter = o.GetComponent<ParticleEmitter>();
+			if (emitter != null) line += " emit=" + (emitter.emit ? "on" : "off");
+			if (r != null && r.sortingOrder != 0) line += " order=" + r.sortingOrder;
 			yield return line;
 			foreach (Transform child in o.transform.children.ToList())
 				foreach (string l in Describe(child.gameObject, path))

@@ -100,7 +100,12 @@ namespace UnityEngine
 
 	public static class AudioListener
 	{
-		public static bool pause { get; set; }
+		internal static bool paused;
+		public static bool pause
+		{
+			get { return paused; }
+			set { if (value != paused) Engine.Print(value ? "audio: listener paused" : "audio: listener unpaused"); paused = value; }
+		}
 	}
 
 	public static class WWW
