@@ -250,7 +250,8 @@ namespace UnityEngine
 			Step();
 		}
 
-		/// <summary>The object and its children: path, active, tag, position, renderer, sprite, text, clip.</summary>
+		/// <summary>The object and its children: path, active, tag, position, renderer, sprite, text, clip,
+		/// animator, emitter, and a sorting order other than 0.</summary>
 		public static IEnumerable<string> Describe(GameObject o, string path = null)
 		{
 			path = path == null ? o.name : path + "/" + o.name;
