@@ -121,7 +121,7 @@ public class Drag : MonoBehaviour
 		myPos = chObjec.xPos;	
 		GameObject.Find ("coins").GetComponent<Renderer> ().sortingOrder = 40;
 		// Coins restart from the same point on each order, then fly in two legs: up-left over 0.3
-		// s, then down-right over 1 s after the 0.1 s wait.
+		// s, then down-right over 1 s after the 0.3 s wait.
 		GameObject.Find ("coins").transform.position = new Vector2 (2.58f,-0.32f);
 		iTween.MoveTo(GameObject.Find("coins"), iTween.Hash("x",-5f, "y",1.26f, "time",0.3f, "easetype",iTween.EaseType.linear));
 		transform.position = new Vector2(initialPos.x, initialPos.y);			
@@ -138,7 +138,7 @@ public class Drag : MonoBehaviour
 		chObjec.newCharacter.transform.GetChild (1).gameObject.GetComponent<tk2dSprite> ().SetSprite("ch" + chObjec.idNo + "_happy");
 		chObjec.newCharacter.transform.GetChild (2).GetComponent <Renderer>().enabled = false;
 		chObjec.newCharacter.transform.GetChild (2).transform.GetChild (0).GetComponent <Renderer>().enabled = false;
-		yield return new WaitForSeconds (0.1f);
+		yield return new WaitForSeconds (0.3f);
 		iTween.MoveTo(GameObject.Find("coins"), iTween.Hash("x",4.43f, "y",-2.25f, "time",1f, "easetype",iTween.EaseType.linear));			
 		StartCoroutine (moveToCounter (chObjec));
 	}
@@ -158,7 +158,7 @@ public class Drag : MonoBehaviour
 		obj.transform.position = new Vector2(pos.x,pos.y);
 		GameObject gm = GameObject.FindGameObjectWithTag("gp");
 		gm.transform.name = "GamePlay";
-		// 1.9 s covers the 0.3 s and 1 s coin moves plus the wait between them before the coins
+		// 1.9 s covers the 0.3 s and 1 s coin moves, one after the other, before the coins
 		// drop behind everything.
 		yield return new WaitForSeconds (1.9f);
 		GameObject.Find ("coins").GetComponent<Renderer> ().sortingOrder = -40;

@@ -22,8 +22,8 @@ public class FinalScene : MonoBehaviour {
 	/// </summary>
 	public IEnumerator ShowRateUsDialog()
 	{
-		GameObject.Find ("DIALOGUE BOX POP").GetComponent <AudioSource>().Play();
 		if (!PlayerPrefsX.GetBool("RatingDialogs")) {
+			GameObject.Find ("DIALOGUE BOX POP").GetComponent <AudioSource>().Play();
 			GameManager.Instance.isRatingDialog = true;
 			yield return new WaitForSeconds (1f);
 			iTween.MoveTo(GameObject.Find("RatingDialog"),iTween.Hash("position",new Vector3(0f,0,0), "easeType",iTween.EaseType.easeOutBounce,"time",1f,"oncompletetarget",transform.gameObject));

@@ -26,6 +26,8 @@ public class GameScene : MonoBehaviour {
     private int uniformTotal=0;
 
 	bool isSettingMenu;
+	bool isMuteBeforePause;
+	Coroutine helpReveal;
 	public GameObject settingGroup;
 	public GameObject help1;
 	public GameObject help2;
@@ -889,7 +891,7 @@ public class GameScene : MonoBehaviour {
 
     /// <summary>
     /// Pauses both play and audio; IS_MUTE is written too so the settings menu shows sound off.
-    /// cancelPause undoes both.
+    /// cancelPause resumes play and puts back the mute choice kept here.
     /// </summary>
     void pausePressed()
     {
@@ -899,6 +901,7 @@ public class GameScene : MonoBehaviour {
             ConsoliAds.Instance.LogScreen("pause pressed");
             ConsoliAds.Instance.ShowAd(1);
             GameManager.Instance.isPauseGame = true;
+            isMuteBeforePause = PlayerPrefsX.GetBool("IS_MUTE");
             AudioListener.pause = true;
             PlayerPrefsX.SetBool("IS_MUTE", true);
             for (int a = 0; a < GameManager.Instance.characterArr.Count; a++)
@@ -924,8 +927,8 @@ public class GameScene : MonoBehaviour {
     void cancelPause()
     {
         GameObject.Find("btnSound").GetComponent<AudioSource>().Play();
-        AudioListener.pause = false;
-        PlayerPrefsX.SetBool("IS_MUTE", false);
+        AudioListener.pause = isMuteBeforePause;
+        PlayerPrefsX.SetBool("IS_MUTE", isMuteBeforePause);
         GameManager.Instance.isPauseGame = false;
         for (int a = 0; a < GameManager.Instance.characterArr.Count; a++)
         {
@@ -973,7 +976,7 @@ public class GameScene : MonoBehaviour {
             GameObject.Find("dialogMove").GetComponent<AudioSource>().Play();
             iTween.MoveTo(GameObject.Find("HelpDialog"), iTween.Hash
             ("x", 0f, "time", 1f, "easetype", iTween.EaseType.linear));
-            StartCoroutine(showHelp());
+            helpReveal = StartCoroutine(showHelp());
         }
     }
 
@@ -1011,6 +1014,7 @@ public class GameScene : MonoBehaviour {
     void cancelHelp()
     {
         GameObject.Find("btnSound").GetComponent<AudioSource>().Play();
+        StopCoroutine(helpReveal);
 		help1.SetActive(false);
 		help2.SetActive(false);
 		help3.SetActive(false);

@@ -10,6 +10,7 @@ public class Gameplay : MonoBehaviour
 	public float charcaterMoveSpeed;
 	public float lifeBarTime;
 	private bool isPause;
+	private bool isMuteBeforePause;
 	private float savedTimeScale;
 	public static string name ;
 	private int checkCount;
@@ -456,8 +457,8 @@ IEnumerator checkRender(){
 			{
 				Character ch=GameManager.Instance.characterArr[i];
 				ch.newCharacter.tag = "pause";
-				GameManager.Instance.playStoreScene = true;
 			}
+			GameManager.Instance.playStoreScene = true;
 		}
 	}
 	void ClosePressed()
@@ -491,10 +492,10 @@ IEnumerator checkRender(){
 	
 	void resume()
 	{
-		AudioListener.pause=false;
-		// Resuming always clears the mute flag, because pausePressed set it to silence the game,
-		// not as the player's choice.
-		PlayerPrefsX.SetBool("IS_MUTE",false);
+		AudioListener.pause=isMuteBeforePause;
+		// Resuming puts back the player's own mute choice, kept by pausePressed before it set the
+		// flag to silence the game.
+		PlayerPrefsX.SetBool("IS_MUTE",isMuteBeforePause);
 		GameObject.Find("btnSound").GetComponent<AudioSource>().Play();
 		isPause = false;
 		iTween.MoveTo(GameObject.Find("pauseDialog"),iTween.Hash("x",-12f,"time",2f,"easetype",iTween.EaseType.linear));
@@ -511,6 +512,7 @@ IEnumerator checkRender(){
 		if(!isPause){
 			ConsoliAds.Instance.ShowAd(1);
 			// The mute flag is written so the settings icon shows sound-off while paused.
+			isMuteBeforePause = PlayerPrefsX.GetBool("IS_MUTE");
 			PlayerPrefsX.SetBool("IS_MUTE",true);
 			AudioListener.pause=true;
 			GameObject.Find("btnSound").GetComponent<AudioSource>().Play();

@@ -112,9 +112,9 @@ public class MainMenu : MonoBehaviour
 	/// </summary>
 	public IEnumerator ShowRateUsDialog()
 	{
-		GameObject.Find("mainmenu_ratingbox_popin-out").GetComponent<AudioSource>().Play();
 		if(!PlayerPrefsX.GetBool("RatingDialogs")&&PlayerPrefsX.GetBool("isRatingFirstTime"))
 		{
+			GameObject.Find("mainmenu_ratingbox_popin-out").GetComponent<AudioSource>().Play();
 			// Set before the one-second wait so the other buttons are blocked while the dialog
 			// slides in.
 			GameManager.Instance.isRatingDialog = true;

@@ -161,6 +161,7 @@ namespace UnityEngine
 	{
 		internal bool started;
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
+		public void StopCoroutine(Coroutine routine) { Engine.StopCoroutine(routine); }
 	}
 
 	public class WaitForSeconds
