@@ -511,8 +511,8 @@ IEnumerator checkRender(){
 	{
 		if(!isPause){
 			ConsoliAds.Instance.ShowAd(1);
-			// The mute flag is written so the settings icon shows sound-off while paused.
 			isMuteBeforePause = PlayerPrefsX.GetBool("IS_MUTE");
+			// The mute flag is written so the settings icon shows sound-off while paused.
 			PlayerPrefsX.SetBool("IS_MUTE",true);
 			AudioListener.pause=true;
 			GameObject.Find("btnSound").GetComponent<AudioSource>().Play();

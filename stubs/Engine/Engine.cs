@@ -20,7 +20,7 @@ namespace UnityEngine
 		/// <summary>The build settings' scene order.</summary>
 		public static readonly string[] BuildOrder = { "Splash", "MainMenu", "GameScene", "StoreScene", "FinalScene", "Gameplay" };
 
-		class Routine { public MonoBehaviour owner; public IEnumerator body; public int frame; public double wakeAt; public Coroutine handle; }
+		class Routine : Coroutine { public MonoBehaviour owner; public IEnumerator body; public int frame; public double wakeAt; }
 
 		internal static readonly List<GameObject> Objects = new List<GameObject>();
 		static readonly List<Routine> routines = new List<Routine>();
@@ -136,7 +136,7 @@ namespace UnityEngine
 			foreach (Routine r in routines.ToList())
 			{
 				if (r.owner.IsGone || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
-				else if (routines.Contains(r) && frameCount >= r.frame && time + 1e-6 >= r.wakeAt) Advance(r);
+				else if (frameCount >= r.frame && time + 1e-6 >= r.wakeAt) Advance(r);
 			}
 			EndOfFrame();
 			mouseDown = mouseUp = false;
@@ -154,12 +154,12 @@ namespace UnityEngine
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator body)
 		{
-			Routine r = new Routine { owner = owner, body = body, handle = new Coroutine() };
+			Routine r = new Routine { owner = owner, body = body };
 			routines.Add(r);
 			Advance(r);
-			return r.handle;
+			return r;
 		}
-		internal static void StopCoroutine(Coroutine handle) { routines.RemoveAll(r => r.handle == handle); }
+		internal static void StopCoroutine(Coroutine routine) { routines.Remove(routine as Routine); }
 		static void Advance(Routine r)
 		{
 			bool more;
